@@ -103,7 +103,7 @@ public static class Level
         {
             Run(line);
             var all = Engine.objects;
-            Console.WriteLine($"health {all.Select(o => o.GetComponent<Text>()?.text).Max()} scene {Engine.scene} distance {PlayerCasting.distanceFromTarget} "
+            Console.WriteLine($"health {all.Select(o => o.GetComponent<Text>()).OfType<Text>().FirstOrDefault()?.text} scene {Engine.scene} distance {PlayerCasting.distanceFromTarget} "
                 + string.Join(" ", all.Select(o => o.GetComponent<Animator>()).OfType<Animator>().Select(m => m.name + "=" + m.state))
                 + " inactive: " + string.Join(" ", all.Where(o => !o.activeSelf).Select(o => o.name)));
         }

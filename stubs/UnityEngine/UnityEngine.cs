@@ -193,7 +193,7 @@ public static class Engine
             m.started = true;
             Call(m, "Start");
         }
-        foreach (var m in live.Where(m => m.started && m.enabled && m.gameObject.activeSelf))
+        foreach (var m in live.Where(m => m.enabled && m.gameObject.activeSelf))
             Call(m, "Update");
         var now = new HashSet<(Collider, Collider)>();
         var colliders = Live<Collider>();
